@@ -1,0 +1,87 @@
+using System;
+using System.Linq;
+using System.Threading.Tasks;
+using Nop.Core.Domain.Cms;
+using Nop.Plugin.TeldeRio.Theme.Components;
+using Nop.Plugin.TeldeRio.Theme.Infrastructure;
+using Nop.Services.Configuration;
+using Nop.Services.Localization;
+using Nop.Services.Plugins;
+using Xunit;
+
+namespace Nop.Plugin.TeldeRio.Theme.Tests
+{
+    public class TeldeRioThemePluginTests
+    {
+        private static readonly string[] _resourceKeys = typeof(Constants.Localization).GetFields()
+            .Select(field => (string)field.GetValue(null)).ToArray();
+
+        private readonly LocalizationService _localizationService = new LocalizationService();
+        private readonly CountingSettingService _settingService = new CountingSettingService();
+        private readonly WidgetSettings _widgetSettings = new WidgetSettings();
+        private readonly TeldeRioThemePlugin _plugin;
+
+        public TeldeRioThemePluginTests()
+        {
+            _plugin = new TeldeRioThemePlugin(_localizationService, _settingService, _widgetSettings)
+            {
+                PluginDescriptor = new PluginDescriptor { SystemName = "TeldeRio.Theme" }
+            };
+        }
+
+        [Fact]
+        public async Task InstallAddsResourcesAndActivatesWidgetOnce()
+        {
+            await _plugin.InstallAsync();
+            await _plugin.InstallAsync();
+
+            Assert.Equal("({0})", await _localizationService.GetResourceAsync(Constants.Localization.CompareProductsHeaderQuantity));
+            Assert.Equal(8, _resourceKeys.Length);
+            foreach (var key in _resourceKeys)
+                Assert.NotEqual(key, await _localizationService.GetResourceAsync(key));
+            Assert.Equal(new[] { "TeldeRio.Theme" }, _widgetSettings.ActiveWidgetSystemNames);
+            Assert.Equal(1, _settingService.Saves);
+        }
+
+        [Fact]
+        public async Task UninstallDeletesResourcesAndDeactivatesWidget()
+        {
+            await _plugin.InstallAsync();
+            await _plugin.UninstallAsync();
+
+            foreach (var key in _resourceKeys)
+                Assert.Equal(key, await _localizationService.GetResourceAsync(key));
+            Assert.Empty(_widgetSettings.ActiveWidgetSystemNames);
+            Assert.Equal(2, _settingService.Saves);
+        }
+
+        [Fact]
+        public async Task UninstallOfInactiveWidgetSavesNoSettings()
+        {
+            await _plugin.UninstallAsync();
+
+            Assert.Equal(0, _settingService.Saves);
+        }
+
+        [Fact]
+        public async Task FillsOnlyTheHeaderCompareZone()
+        {
+            Assert.Equal(new[] { "ledger_header_wishlist_compare" }, await _plugin.GetWidgetZonesAsync());
+            Assert.Equal(typeof(TeldeRioThemeCompareProductsHeaderLinkViewComponent),
+                _plugin.GetWidgetViewComponent("ledger_header_wishlist_compare"));
+            Assert.Null(_plugin.GetWidgetViewComponent("LEDGER_HEADER_WISHLIST_COMPARE"));
+            Assert.Throws<ArgumentNullException>(() => _plugin.GetWidgetViewComponent(null));
+        }
+
+        private class CountingSettingService : ISettingService
+        {
+            public int Saves { get; private set; }
+
+            public Task SaveSettingAsync<T>(T settings)
+            {
+                Saves++;
+                return Task.CompletedTask;
+            }
+        }
+    }
+}
