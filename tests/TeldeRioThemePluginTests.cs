@@ -1,6 +1,9 @@
 using System;
 using System.Linq;
+using System.Net.Http;
 using System.Threading.Tasks;
+using Microsoft.AspNetCore.Hosting;
+using Microsoft.AspNetCore.Mvc.Testing;
 using Nop.Core.Domain.Cms;
 using Nop.Plugin.TeldeRio.Theme.Components;
 using Nop.Plugin.TeldeRio.Theme.Infrastructure;
@@ -82,6 +85,42 @@ namespace Nop.Plugin.TeldeRio.Theme.Tests
                 Saves++;
                 return Task.CompletedTask;
             }
+        }
+    }
+
+    /// <summary>
+    /// Requests through the stand-in shop, which loads the plugin from its Plugins folder and installs it.
+    /// </summary>
+    public class ShopTests : IClassFixture<WebApplicationFactory<Program>>
+    {
+        private readonly WebApplicationFactory<Program> _shop;
+
+        public ShopTests(WebApplicationFactory<Program> shop)
+        {
+            _shop = shop;
+        }
+
+        [Fact]
+        public async Task HeaderZoneRendersCompareLinkWithCount()
+        {
+            var html = await GetAsync(_shop, "/widget?widgetZone=ledger_header_wishlist_compare", "5,7");
+
+            Assert.Contains(">Compare products (2)</a>", html);
+            Assert.Equal(string.Empty, await GetAsync(ComparisonOff(), "/widget?widgetZone=ledger_header_wishlist_compare", "5,7"));
+        }
+
+        private WebApplicationFactory<Program> ComparisonOff()
+        {
+            return _shop.WithWebHostBuilder(builder => builder.UseSetting("CatalogSettings:CompareProductsEnabled", "false"));
+        }
+
+        private static async Task<string> GetAsync(WebApplicationFactory<Program> shop, string url, string comparedProductIds)
+        {
+            var request = new HttpRequestMessage(HttpMethod.Get, url);
+            request.Headers.Add("Cookie", "CompareProducts=" + comparedProductIds);
+            var response = await shop.CreateClient().SendAsync(request);
+            response.EnsureSuccessStatusCode();
+            return await response.Content.ReadAsStringAsync();
         }
     }
 }

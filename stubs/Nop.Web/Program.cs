@@ -1,10 +1,14 @@
 // Stand-in of the shop's start: loads the plugin from Plugins/TeldeRio.Theme/, registers the services that it
-// uses, and creates and installs it.
+// uses, creates and installs it, and renders the widget zones that it fills.
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text.Json;
 using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.Mvc;
+using Microsoft.AspNetCore.Mvc.Abstractions;
+using Microsoft.AspNetCore.Routing;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using Nop.Core.Domain.Catalog;
@@ -21,6 +25,7 @@ var descriptor = JsonSerializer.Deserialize<PluginDescriptor>(File.ReadAllText(P
 var pluginAssembly = Assembly.LoadFrom(Path.Combine(pluginFolder, descriptor.FileName));
 var pluginType = pluginAssembly.GetTypes().Single(type => typeof(IWidgetPlugin).IsAssignableFrom(type));
 
+builder.Services.AddControllersWithViews().AddApplicationPart(pluginAssembly).AddRazorRuntimeCompilation();
 builder.Services.AddHttpContextAccessor();
 builder.Services.AddSingleton(services =>
     services.GetRequiredService<IConfiguration>().GetSection(nameof(CatalogSettings)).Get<CatalogSettings>() ?? new CatalogSettings());
@@ -35,4 +40,17 @@ var plugin = app.Services.GetRequiredService<IWidgetPlugin>();
 ((BasePlugin)plugin).PluginDescriptor = descriptor;
 await ((BasePlugin)plugin).InstallAsync();
 
+// A page's widget zone: the active plugin's view component, when the plugin lists the zone.
+app.MapGet("/widget", async (HttpContext context, WidgetSettings widgetSettings, string widgetZone, string additionalData) =>
+{
+    if (widgetSettings.ActiveWidgetSystemNames.Contains(descriptor.SystemName) && (await plugin.GetWidgetZonesAsync()).Contains(widgetZone))
+    {
+        var widget = new ViewComponentResult
+        {
+            ViewComponentType = plugin.GetWidgetViewComponent(widgetZone),
+            Arguments = new { widgetZone, additionalData }
+        };
+        await widget.ExecuteResultAsync(new ActionContext(context, context.GetRouteData(), new ActionDescriptor()));
+    }
+});
 app.Run();
