@@ -109,6 +109,13 @@ namespace Nop.Plugin.TeldeRio.Theme.Tests
             Assert.Equal(string.Empty, await GetAsync(ComparisonOff(), "/widget?widgetZone=ledger_header_wishlist_compare", "5,7"));
         }
 
+        [Fact]
+        public async Task CountEndpointAnswersCountAndLabel()
+        {
+            Assert.Equal("{\"count\":3,\"qtyText\":\"(3)\"}", await GetAsync(_shop, "/telderiotheme/compare-products-count", "1,2,3"));
+            Assert.Equal("{\"count\":0,\"qtyText\":\"\"}", await GetAsync(ComparisonOff(), "/telderiotheme/compare-products-count", "1,2,3"));
+        }
+
         private WebApplicationFactory<Program> ComparisonOff()
         {
             return _shop.WithWebHostBuilder(builder => builder.UseSetting("CatalogSettings:CompareProductsEnabled", "false"));

@@ -1,5 +1,5 @@
 // Stand-in of the shop's start: loads the plugin from Plugins/TeldeRio.Theme/, registers the services that it
-// uses, creates and installs it, and renders the widget zones that it fills.
+// uses, creates and installs it, and serves its controller and the widget zones that it fills.
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -40,6 +40,7 @@ var plugin = app.Services.GetRequiredService<IWidgetPlugin>();
 ((BasePlugin)plugin).PluginDescriptor = descriptor;
 await ((BasePlugin)plugin).InstallAsync();
 
+app.MapControllers();
 // A page's widget zone: the active plugin's view component, when the plugin lists the zone.
 app.MapGet("/widget", async (HttpContext context, WidgetSettings widgetSettings, string widgetZone, string additionalData) =>
 {
